@@ -5,7 +5,7 @@ using Xunit;
 public class ExtractorTests
 {
     string root = Path.GetTempPath() + Path.GetRandomFileName();
-    string log = "";
+    string log;
 
     int Extract(string output, bool exact, bool quick, bool retain)
     {
@@ -19,13 +19,14 @@ public class ExtractorTests
     public void ExtractsEverySoundWithTheChosenOptions()
     {
         string sound = "RIFF\a\0\0\0WAVEone";
-        Directory.CreateDirectory(root + "/sub");
-        File.WriteAllText(root + "/sub/a.BNK", "BKHD" + sound + "\a" + sound);
-        File.WriteAllText(root + "/b.dat", sound);
+        Directory.CreateDirectory(root + "/sub/sub");
+        File.WriteAllText(root + "/a.BNK", "BKHD" + sound + sound.Remove(13));
+        File.WriteAllText(root + "/sub/b.dat", sound);
+        File.WriteAllText(root + "/sub/sub/b.dat", sound);
 
-        Assert.Equal(7, Extract(".quick", false, true, true));
+        Assert.Equal(9, Extract(".quick", false, true, true));
         Assert.DoesNotContain("revorb", log);
-        Assert.Equal(3, Extract(".all", false, false, false));
+        Assert.Equal(4, Extract(".all", false, false, false));
         Assert.Equal(sound, File.ReadAllText(root + ".all/a.BNK_0.ogg"));
         Assert.Contains("revorb", log);
         Assert.Equal(2, Extract(".exact", true, false, false));

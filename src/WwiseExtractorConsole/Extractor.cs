@@ -25,16 +25,16 @@ public class Extractor
                 continue;
 
             byte[] data = File.ReadAllBytes(file);
-            for (int i = 0, number = 0; i + 12 <= data.Length; i++)
+            for (int i = 0; i + 12 <= data.Length; i++)
             {
                 if (data[i] != 'R' || Encoding.ASCII.GetString(data, i, 12).Remove(4, 4) != "RIFFWAVE")
                     continue;
 
-                string name = Path.GetFileName(file) + "_" + number++;
+                string name = Path.GetFileName(file) + "_" + extracted;
                 string wem = Path.Combine(tempFolder, name + ".wem");
                 string ogg = Path.Combine(OutputFolder, name + ".ogg");
                 using (FileStream stream = File.Create(wem))
-                    stream.Write(data, i, BitConverter.ToInt32(data, i + 4) + 8);
+                    stream.Write(data, i, Math.Min(BitConverter.ToInt32(data, i + 4) + 8, data.Length - i));
 
                 Run("ww2ogg", $"\"{wem}\" -o \"{ogg}\"");
                 if (!quickExtraction)
